@@ -1,0 +1,8 @@
+public enum eOFFSETDIRECTION
+{
+    NONE = 0,
+    TOP = 1,
+    LEFT = 2,
+    BOTTOM = 3,
+    RIGHT = 4
+}
