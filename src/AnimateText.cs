@@ -65,7 +65,7 @@ public class AnimateText : MonoBehaviour
 		else {
 			// Destroys the current text object, rebuilds through Start and restarts the frame
 			// count, replaying even a finished animation.
-			if (Input.GetKeyDown(KeyCode.Space) && this.animator) {
+			if (Input.GetKeyDown(KeyCode.Space) && this.animator != null) {
 				Destroy(this.animator.textObject);
 				this.animator = null;
 				Start();
@@ -75,7 +75,7 @@ public class AnimateText : MonoBehaviour
 				// t counts frames, not seconds. With frameDelay 1.0, Step runs when t reaches 2,
 				// so on every second frame. Once Step returns false, t = -1 stops further
 				// stepping.
-				if (this.animator && this.t >= 0) {
+				if (this.animator != null && this.t >= 0) {
 					this.t++;
 					if ((float)this.t > this.frameDelay) {
 						if (this.animator.Step()) {

@@ -25,7 +25,7 @@ public class LoadingScreen : MonoBehaviour {
             case QuariLix.Panels.SEARCHER:
             case QuariLix.Panels.VIDEOS:
             case QuariLix.Panels.COMIC_LILELVIS:
-            case QuariLix.Panels.COMIC_ELVIS:
+            case QuariLix.Panels.COMIC_GALTEREN:
             case QuariLix.Panels.COMIC_COMINGBACK:
             case QuariLix.Panels.COMIC_SHOWBIZSPY:
             case QuariLix.Panels.COMIC_THEELVICORPS:
