@@ -336,6 +336,11 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (!gameObject.mActive)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
 			Coroutine c = new Coroutine();
 			c.mRoutine = routine;
 			c.mOwner = this;

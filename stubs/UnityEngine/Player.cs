@@ -41,7 +41,7 @@ namespace UnityEngine
 		/// <summary>Starts afresh: no objects, levels or resources, time 0, no input, empty log, prefs read again from disk.</summary>
 		public static void Reset()
 		{
-			sObjects.Clear();
+			foreach (GameObject go in SceneObjects()) DestroyNow(go);
 			sDestroyQueue.Clear();
 			sLevels.Clear();
 			sResources.Clear();

@@ -42,6 +42,7 @@ namespace UnityEngine
 				List<string> fields = form.mFields.ConvertAll(f => f.Key + "=" + f.Value);
 				Debug.Log("POST " + url + " " + string.Join("&", fields.ToArray()));
 			}
+			else if (!url.StartsWith("file://")) Debug.Log("GET " + url);
 			if (url.StartsWith("file://"))
 			{
 				Read(url.Substring(7));
