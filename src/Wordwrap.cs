@@ -14,6 +14,7 @@ public class Wordwrap {
             else if (result[i] == '\n') {
                 lineLength = 0;
                 lastSpace = -1;
+                continue;
             }
             
             lineLength++;
