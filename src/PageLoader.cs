@@ -21,7 +21,7 @@ public class PageData
 		version = inVersion;
 		string sAssetsURL = Config.ASSETS_URL + "assets/" + Config.PLATFORM;
 		pageBundleUrl = sAssetsURL + "/pages/" + name + ".unity3d";
-		lowresUrl = sAssetsURL + "/lowres/" + name + ".png";
+		lowresUrl = sAssetsURL + "/lowres/" + name + "_lowres.png";
 		thumbnailUrl = sAssetsURL + "/thumbs/" + name + ".png";
 	}
 }
