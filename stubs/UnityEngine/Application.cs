@@ -137,13 +137,15 @@ namespace UnityEngine
 	{
 		private static string sFolder;
 
-		// stubs/Resources/ of the checkout that this runs from (looked for upwards from the working and the program's folder).
+		private static string SourceFolder([System.Runtime.CompilerServices.CallerFilePath] string file = "") { return Path.GetDirectoryName(file); }
+
+		// stubs/Resources/ of the checkout that this runs from (looked for upwards from the working folder, the program's and this file's).
 		private static string Folder
 		{
 			get
 			{
 				if (sFolder != null) return sFolder;
-				foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+				foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory, SourceFolder() })
 					for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
 						if (Directory.Exists(Path.Combine(d.FullName, "stubs", "Resources"))) return sFolder = Path.Combine(d.FullName, "stubs", "Resources");
 				return sFolder = "";

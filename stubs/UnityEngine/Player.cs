@@ -55,6 +55,7 @@ namespace UnityEngine
 			Input.Reset();
 			Screen.width = 960;
 			Screen.height = 640;
+			Screen.sleepTimeout = -2f;
 			Application.loadedLevelName = "";
 			iPhoneInput.lastLocation = new LocationInfo();
 			iPhoneSettings.locationServiceStatus = LocationServiceStatus.Stopped;
@@ -379,7 +380,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (t.Assembly == sEngine) f.SetValue(dst, f.GetValue(src));
-					else if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly)
+					else if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly)
 					{
 						object value;
 						if (TryCopyValue(f.GetValue(src), f.FieldType, map, out value)) f.SetValue(dst, value);
@@ -398,7 +399,7 @@ namespace UnityEngine
 				return true;
 			}
 			if (type.IsValueType || type == typeof(string)) return true;
-			if (value == null) return type.IsArray || type.IsSerializable;
+			if (value == null) return type.IsArray || type.IsDefined(typeof(SerializableAttribute), false);
 			if (type.IsArray)
 			{
 				Array a = (Array)value;
