@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
 		Player.Reset();
 		Gui.bInputFrozen = false;
 		DelayedLevelLoader.OverrideLevelToLoad = null;
+		FormPurchaseFull.sLevelToLoad = "MainMenu";
 	}
 
 	public void Dispose()
@@ -45,8 +46,7 @@ public abstract class GameTest : IDisposable
 	// Copies the servers' stand-in (stubs/www) into the test's web folder.
 	protected void ServeStubs()
 	{
-		string from = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/www"));
-		if (!Directory.Exists(from)) from = Path.Combine(FindRepo(), "stubs", "www");
+		string from = Path.Combine(FindRepo(), "stubs", "www");
 		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
 		{
 			string to = Path.Combine(Www, Path.GetRelativePath(from, file));
@@ -55,9 +55,9 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	private static string FindRepo()
+	private static string FindRepo([System.Runtime.CompilerServices.CallerFilePath] string file = "")
 	{
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+		for (DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(file)); d != null; d = d.Parent)
 			if (Directory.Exists(Path.Combine(d.FullName, "stubs", "www"))) return d.FullName;
 		throw new DirectoryNotFoundException("stubs/www");
 	}
