@@ -45,7 +45,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal string mLevel;
-		internal bool mAdditive;
 		public bool isDone;
 		public float progress;
 	}
@@ -82,7 +81,7 @@ namespace UnityEngine
 				string[] p = line.Split('\t');
 				if (p.Length != 3) continue;
 				string value = Uri.UnescapeDataString(p[2]);
-				sValues[Uri.UnescapeDataString(p[0])] = p[1] == "i" ? int.Parse(value) : p[1] == "f" ? (object)float.Parse(value, System.Globalization.CultureInfo.InvariantCulture) : value;
+				sValues[Uri.UnescapeDataString(p[0])] = p[1] == "i" ? (object)int.Parse(value) : value;
 			}
 		}
 
@@ -110,24 +109,16 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 
 		public static void Save()
 		{
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in Values)
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string value = kv.Value is float ? ((float)kv.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
-				sb.Append(Uri.EscapeDataString(kv.Key)).Append('\t').Append(type).Append('\t').Append(Uri.EscapeDataString(value)).Append('\n');
+				sb.Append(Uri.EscapeDataString(kv.Key)).Append('\t').Append(kv.Value is int ? "i" : "s").Append('\t').Append(Uri.EscapeDataString(kv.Value.ToString())).Append('\n');
 			}
 			File.WriteAllText(FilePath, sb.ToString());
 		}
@@ -183,7 +174,6 @@ namespace UnityEngine
 		internal string mMainPath;
 
 		public Object mainAsset { get { return mDestroyed ? null : Resources.Load(mMainPath); } }
-		public Object Load(string name) { return Resources.Load(name); }
 		public void Unload(bool unloadAllLoadedObjects) { mDestroyed = true; }
 	}
 }

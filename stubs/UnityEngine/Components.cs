@@ -10,7 +10,6 @@ namespace UnityEngine
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum TextAlignment { Left, Center, Right }
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class Shader : Object
 	{
@@ -54,11 +53,9 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-		public bool HasProperty(string property) { return mProperties.ContainsKey(property); }
 		public void SetColor(string property, Color c) { mProperties[property] = c; }
 		public Color GetColor(string property) { object v; return mProperties.TryGetValue(property, out v) ? (Color)v : Color.white; }
 		public void SetFloat(string property, float f) { mProperties[property] = f; }
-		public float GetFloat(string property) { object v; return mProperties.TryGetValue(property, out v) ? (float)v : 0f; }
 		public void SetTexture(string property, Texture t) { mProperties[property] = t; }
 		public Texture GetTexture(string property) { object v; return mProperties.TryGetValue(property, out v) ? (Texture)v : null; }
 	}
@@ -68,7 +65,6 @@ namespace UnityEngine
 		private Material mShared;
 		private Renderer mOwner;
 		public bool enabled = true;
-		public bool castShadows, receiveShadows;
 
 		public Material sharedMaterial { get { return mShared; } set { mShared = value; mOwner = null; } }
 
@@ -88,7 +84,6 @@ namespace UnityEngine
 		}
 
 		public Material[] materials { get { return new Material[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
-		public Material[] sharedMaterials { get { return new Material[] { mShared }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
 
 		// The object's world position and absolute world scale, a unit quad.
 		public Bounds bounds
@@ -99,8 +94,6 @@ namespace UnityEngine
 				return new Bounds(transform.position, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
 			}
 		}
-
-		public bool isVisible { get { return enabled && gameObject.active; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -112,15 +105,13 @@ namespace UnityEngine
 		public TextAnchor anchor;
 		public TextAlignment alignment;
 		public float characterSize = 1f, lineSpacing = 1f, offsetZ;
-		public int fontSize;
 	}
 
 	public class Camera : Behaviour
 	{
 		public bool orthographic;
-		public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+		public float orthographicSize = 5f, fieldOfView = 60f, depth;
 		public Color backgroundColor = Color.black;
-		public int cullingMask = -1;
 
 		public static Camera main
 		{
@@ -168,7 +159,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 
 		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
@@ -210,8 +200,6 @@ namespace UnityEngine
 		internal override Vector3 LocalCenter { get { return center; } }
 		internal override Vector3 LocalSize { get { return size; } }
 	}
-
-	public class MeshCollider : Collider { }
 
 	public static class LayerMask
 	{
@@ -256,19 +244,14 @@ namespace UnityEngine
 
 	public class Rigidbody : Component, Player.IFrameComponent
 	{
-		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity;
-		public float mass = 1f, drag;
+		public Vector3 velocity;
 
 		// No gravity: the object moves by its velocity every frame.
-		void Player.IFrameComponent.Frame() { if (!isKinematic) transform.position += velocity * Time.deltaTime; }
+		void Player.IFrameComponent.Frame() { transform.position += velocity * Time.deltaTime; }
 	}
 
 	public class CharacterController : Collider
 	{
-		public float height = 2f, radius = 0.5f;
-		public bool isGrounded { get { return true; } }
-
 		public CollisionFlags Move(Vector3 motion)
 		{
 			transform.position += motion;
@@ -276,65 +259,29 @@ namespace UnityEngine
 		}
 	}
 
-	public class AnimationClip : Object
+	// There are no clips here: a named animation plays for a second, one at a time.
+	public class Animation : Behaviour, Player.IFrameComponent
 	{
-		public float length = 1f;
-	}
+		private string mPlaying;
+		private float mTime;
 
-	public class AnimationState
-	{
-		public string name;
-		public float time, speed = 1f, length = 1f, weight = 1f;
-		public bool enabled;
-		public WrapMode wrapMode;
-	}
-
-	// Plays each named state for its length (a clip's length, else one second), looping when its wrap mode says so.
-	public class Animation : Behaviour, Player.IFrameComponent, System.Collections.IEnumerable
-	{
-		private readonly Dictionary<string, AnimationState> mStates = new Dictionary<string, AnimationState>();
-		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
-
-		public AnimationState this[string name]
-		{
-			get
-			{
-				AnimationState s;
-				if (!mStates.TryGetValue(name, out s)) mStates[name] = s = new AnimationState { name = name, length = clip != null ? clip.length : 1f, wrapMode = wrapMode };
-				return s;
-			}
-		}
-
-		public void AddClip(AnimationClip c, string name) { this[name].length = c.length; }
-
-		public bool Play() { return Play(clip != null ? clip.name : "Default"); }
+		public bool Play() { return Play("Default"); }
 
 		public bool Play(string name)
 		{
-			foreach (AnimationState s in mStates.Values) s.enabled = false;
-			AnimationState state = this[name];
-			state.enabled = true;
-			state.time = 0f;
+			mPlaying = name;
+			mTime = 0f;
 			Player.Log.Add("Animation " + gameObject.name + " plays " + name);
 			return true;
 		}
 
-		public void Stop() { foreach (AnimationState s in mStates.Values) s.enabled = false; }
-		public void Stop(string name) { this[name].enabled = false; }
-		public bool isPlaying { get { foreach (AnimationState s in mStates.Values) if (s.enabled) return true; return false; } }
-		public bool IsPlaying(string name) { AnimationState s; return mStates.TryGetValue(name, out s) && s.enabled; }
-		public System.Collections.IEnumerator GetEnumerator() { return new List<AnimationState>(mStates.Values).GetEnumerator(); }
+		public void Stop() { mPlaying = null; }
+		public bool isPlaying { get { return mPlaying != null; } }
+		public bool IsPlaying(string name) { return mPlaying == name; }
 
 		void Player.IFrameComponent.Frame()
 		{
-			foreach (AnimationState s in mStates.Values)
-			{
-				if (!s.enabled || !enabled) continue;
-				s.time += Time.deltaTime * s.speed;
-				if (s.time >= s.length && s.wrapMode != WrapMode.Loop && s.wrapMode != WrapMode.PingPong && s.wrapMode != WrapMode.ClampForever) s.enabled = false;
-			}
+			if (mPlaying != null && enabled && (mTime += Time.deltaTime) >= 1f) mPlaying = null;
 		}
 	}
 
@@ -347,8 +294,8 @@ namespace UnityEngine
 	{
 		private float mPlayedFor = -1f;
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, time;
-		public bool loop, mute, playOnAwake = true;
+		public float volume = 1f, pitch = 1f;
+		public bool loop;
 
 		public bool isPlaying { get { return mPlayedFor >= 0f; } }
 
@@ -358,7 +305,6 @@ namespace UnityEngine
 			Player.Log.Add("AudioSource " + gameObject.name + " plays " + (clip != null ? clip.name : "nothing"));
 		}
 
-		public void Stop() { mPlayedFor = -1f; }
 
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { Player.Log.Add("AudioSource " + gameObject.name + " plays one shot " + (c != null ? c.name : "nothing")); }
@@ -371,11 +317,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Light : Behaviour
-	{
-		public Color color = Color.white;
-		public float intensity = 1f, range = 10f;
-	}
+	public class Light : Behaviour { }
 
 	public class ParticleEmitter : Component
 	{
@@ -388,8 +330,6 @@ namespace UnityEngine
 		public Vector2[] uv = new Vector2[0], uv2 = new Vector2[0];
 		public int[] triangles = new int[0];
 		public Matrix4x4[] bindposes = new Matrix4x4[0];
-		public BoneWeight[] boneWeights = new BoneWeight[0];
-		public int vertexCount { get { return vertices.Length; } }
 	}
 
 	public class MeshFilter : Component

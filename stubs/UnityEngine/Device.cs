@@ -27,8 +27,7 @@ namespace UnityEngine
 
 	public struct LocationInfo
 	{
-		public float latitude, longitude, altitude, horizontalAccuracy;
-		public double timestamp;
+		public float latitude, longitude;
 	}
 
 	public static class iPhoneInput
@@ -68,8 +67,6 @@ namespace UnityEngine
 	{
 		internal readonly string mClass;
 
-		public AndroidJavaObject(string className, params object[] args) : this(className) { Report("new", args); }
-
 		internal AndroidJavaObject(string className) { mClass = className; }
 
 		private object Report(Type type, string method, object[] args)
@@ -87,10 +84,7 @@ namespace UnityEngine
 		public T Call<T>(string method, params object[] args) { return (T)Report(typeof(T), method, args); }
 		public void CallStatic(string method, params object[] args) { Report(method, args); }
 		public T CallStatic<T>(string method, params object[] args) { return (T)Report(typeof(T), method, args); }
-		public T Get<T>(string field) { return (T)Report(typeof(T), field, new object[0]); }
 		public T GetStatic<T>(string field) { return (T)Report(typeof(T), field, new object[0]); }
-		public void Set<T>(string field, T value) { Report(field, new object[] { value }); }
-		public void SetStatic<T>(string field, T value) { Report(field, new object[] { value }); }
 		public void Dispose() { }
 	}
 

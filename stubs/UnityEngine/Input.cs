@@ -18,24 +18,21 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId, tapCount;
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
+		public int fingerId;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
 	public static class Time
 	{
 		internal static bool sInFrame;
-		internal static float sLevelLoadTime;
-		public static float deltaTime, time, realtimeSinceStartup, smoothDeltaTime, fixedDeltaTime = 0.02f;
+		public static float deltaTime, time, smoothDeltaTime;
 		public static float timeScale = 1f;
 		public static int frameCount;
-		public static float timeSinceLevelLoad { get { return time - sLevelLoadTime; } }
 
 		internal static void Reset()
 		{
-			deltaTime = time = realtimeSinceStartup = smoothDeltaTime = sLevelLoadTime = 0f;
+			deltaTime = time = smoothDeltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
 		}
@@ -45,7 +42,6 @@ namespace UnityEngine
 			deltaTime = dt * timeScale;
 			smoothDeltaTime = deltaTime;
 			time += deltaTime;
-			realtimeSinceStartup += dt;
 			frameCount++;
 		}
 	}
@@ -97,7 +93,6 @@ namespace UnityEngine
 				else
 				{
 					t.phase = TouchPhase.Stationary;
-					t.deltaPosition = Vector2.zero;
 					sTouches[id] = t;
 				}
 			}
@@ -125,15 +120,10 @@ namespace UnityEngine
 			if (changed.TryGetValue(e.finger, out last) && !(last == TouchPhase.Moved && e.phase == TouchPhase.Moved)) return false;
 			Touch t;
 			bool held = sTouches.TryGetValue(e.finger, out t);
-			if (e.phase == TouchPhase.Began) t = new Touch { fingerId = e.finger, position = e.position, tapCount = 1 };
+			if (e.phase == TouchPhase.Began) t = new Touch { fingerId = e.finger, position = e.position };
 			else if (!held) return true;
-			else if (e.phase == TouchPhase.Moved)
-			{
-				t.deltaPosition += e.position - t.position;
-				t.position = e.position;
-			}
+			else if (e.phase == TouchPhase.Moved) t.position = e.position;
 			t.phase = e.phase;
-			t.deltaTime = Time.deltaTime;
 			sTouches[e.finger] = t;
 			changed[e.finger] = e.phase;
 			return true;
@@ -143,7 +133,6 @@ namespace UnityEngine
 
 		public static bool GetMouseButton(int button) { return button == 0 && sTouches.ContainsKey(0) && sTouches[0].phase != TouchPhase.Ended; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && sTouches.ContainsKey(0) && sTouches[0].phase == TouchPhase.Began; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && sTouches.ContainsKey(0) && sTouches[0].phase == TouchPhase.Ended; }
 
 		public static int touchCount { get { return sTouches.Count; } }
 		public static Touch[] touches { get { return new List<Touch>(sTouches.Values).ToArray(); } }

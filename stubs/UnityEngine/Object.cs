@@ -38,11 +38,10 @@ namespace UnityEngine
 
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static void Destroy(Object o) { Destroy(o, 0f); }
-
-		public static void Destroy(Object o, float t)
+		// At the end of the frame, as in Unity.
+		public static void Destroy(Object o)
 		{
-			if (!IsNull(o)) Player.sDestroyQueue.Add(new KeyValuePair<Object, float>(o, Time.time + t));
+			if (!IsNull(o)) Player.sDestroyQueue.Add(o);
 		}
 
 		public static void DestroyImmediate(Object o) { Player.DestroyNow(o); }
@@ -102,8 +101,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		public bool active
 		{
@@ -128,8 +125,6 @@ namespace UnityEngine
 			foreach (Transform child in transform) child.gameObject.SetActiveRecursively(state);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component AddComponent(Type t)
@@ -149,26 +144,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in mComponents) if (c.GetType().Name == type && !c.mDestroyed) return c;
-			return null;
-		}
-
 		public Component[] GetComponents(Type t)
 		{
 			return mComponents.FindAll(delegate(Component c) { return t.IsInstanceOfType(c) && !c.mDestroyed; }).ToArray();
 		}
 
 		public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
-
-		public Component GetComponentInChildren(Type t)
-		{
-			Component[] all = GetComponentsInChildren(t);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 
 		public Component[] GetComponentsInChildren(Type t) { return GetComponentsInChildren(t, false); }
 
@@ -204,12 +185,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			Player.Send(this, method, value);
-			foreach (Transform child in transform) child.gameObject.BroadcastMessage(method, value, SendMessageOptions.DontRequireReceiver);
-		}
-
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject go in Player.SceneObjects())
@@ -222,8 +197,6 @@ namespace UnityEngine
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
 		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
@@ -245,17 +218,11 @@ namespace UnityEngine
 		public Animation animation { get { return mGameObject.animation; } }
 		public AudioSource audio { get { return mGameObject.audio; } }
 		public Camera camera { get { return mGameObject.camera; } }
-		public Light light { get { return mGameObject.light; } }
-		public ParticleEmitter particleEmitter { get { return mGameObject.particleEmitter; } }
 
-		public bool CompareTag(string t) { return mGameObject.tag == t; }
 		public T GetComponent<T>() where T : Component { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return mGameObject.GetComponent(t); }
-		public Component GetComponent(string t) { return mGameObject.GetComponent(t); }
 		public Component[] GetComponents(Type t) { return mGameObject.GetComponents(t); }
 		public T[] GetComponents<T>() where T : Component { return mGameObject.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type t) { return mGameObject.GetComponentInChildren(t); }
-		public T GetComponentInChildren<T>() where T : Component { return mGameObject.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type t) { return mGameObject.GetComponentsInChildren(t); }
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return mGameObject.GetComponentsInChildren(t, includeInactive); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return mGameObject.GetComponentsInChildren<T>(); }
@@ -267,7 +234,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string method, object value) { mGameObject.SendMessageUpwards(method, value); }
 		public void SendMessageUpwards(string method, SendMessageOptions options) { mGameObject.SendMessageUpwards(method, options); }
 		public void SendMessageUpwards(string method, object value, SendMessageOptions options) { mGameObject.SendMessageUpwards(method, value, options); }
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { mGameObject.BroadcastMessage(method, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -332,8 +298,6 @@ namespace UnityEngine
 		internal List<Coroutine> mCoroutines = new List<Coroutine>();
 		internal List<Player.Invocation> mInvokes = new List<Player.Invocation>();
 
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (!gameObject.mActive)
@@ -347,19 +311,6 @@ namespace UnityEngine
 			mCoroutines.Add(c);
 			c.Step();
 			return c;
-		}
-
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			object r = Player.Call(this, method, value, true);
-			return r is IEnumerator ? StartCoroutine((IEnumerator)r) : null;
-		}
-
-		public void StopCoroutine(string method)
-		{
-			foreach (Coroutine c in mCoroutines) if (c.mRoutine.GetType().Name.Contains("<" + method + ">")) c.mDone = true;
 		}
 
 		public void StopAllCoroutines()
@@ -379,13 +330,8 @@ namespace UnityEngine
 
 		public void CancelInvoke(string method) { mInvokes.RemoveAll(delegate(Player.Invocation i) { return i.mMethod == method; }); }
 
-		public bool IsInvoking(string method) { return mInvokes.Exists(delegate(Player.Invocation i) { return i.mMethod == method; }); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
-	}
+	public class ScriptableObject : Object { }
 }

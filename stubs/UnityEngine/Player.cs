@@ -19,7 +19,7 @@ namespace UnityEngine
 		}
 
 		internal static List<GameObject> sObjects = new List<GameObject>();
-		internal static List<KeyValuePair<Object, float>> sDestroyQueue = new List<KeyValuePair<Object, float>>();
+		internal static List<Object> sDestroyQueue = new List<Object>();
 		internal static Dictionary<string, Action> sLevels = new Dictionary<string, Action>();
 		internal static Dictionary<string, Object> sResources = new Dictionary<string, Object>();
 		internal static bool sBuildingAsset;
@@ -140,16 +140,13 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects())
 				if (go.mActive)
 					foreach (Component c in go.mComponents.ToArray()) if (c is IFrameComponent) ((IFrameComponent)c).Frame();
-			foreach (KeyValuePair<Object, float> d in sDestroyQueue.ToArray())
-				if (d.Value <= Time.time)
-				{
-					sDestroyQueue.Remove(d);
-					DestroyNow(d.Key);
-				}
+			List<Object> doomed = new List<Object>(sDestroyQueue);
+			sDestroyQueue.Clear();
+			foreach (Object o in doomed) DestroyNow(o);
 			foreach (AsyncOperation op in sPendingAsync.ToArray())
 			{
 				sPendingAsync.Remove(op);
-				LoadNow(op.mLevel, op.mAdditive);
+				LoadNow(op.mLevel, false);
 				op.isDone = true;
 				op.progress = 1f;
 			}
@@ -196,7 +193,6 @@ namespace UnityEngine
 			{
 				foreach (GameObject go in SceneObjects()) if (!go.transform.root.gameObject.mKeep) DestroyNow(go);
 				Application.loadedLevelName = name;
-				Time.sLevelLoadTime = Time.time;
 			}
 			sLoading++;
 			try { sLevels[name](); }
@@ -336,13 +332,8 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, pair.Key.GetType(), map);
 			root.name = src.name + "(Clone)";
-			if (position.HasValue) root.transform.position = position.Value;
-			if (rotation.HasValue) root.transform.rotation = rotation.Value;
-			if (!position.HasValue)
-			{
-				root.transform.position = src.transform.position;
-				root.transform.rotation = src.transform.rotation;
-			}
+			root.transform.position = position ?? src.transform.position;
+			root.transform.rotation = rotation ?? src.transform.rotation;
 			foreach (Object o in map.Values) if (o is MonoBehaviour) Wake((MonoBehaviour)o);
 			return comp != null ? map[comp] : root;
 		}

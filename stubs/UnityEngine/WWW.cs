@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal List<KeyValuePair<string, string>> mFields = new List<KeyValuePair<string, string>>();
 
 		public void AddField(string name, string value) { mFields.Add(new KeyValuePair<string, string>(name, value)); }
-		public void AddField(string name, int value) { AddField(name, value.ToString()); }
 	}
 
 	public class WWW : IDisposable
@@ -74,7 +73,6 @@ namespace UnityEngine
 		public byte[] bytes { get { return isDone && mError == null ? mBytes : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		public Texture2D texture { get { return MakeTexture(bytes); } }
-		public AudioClip audioClip { get { return MakeClip(bytes); } }
 
 		public AssetBundle assetBundle
 		{
