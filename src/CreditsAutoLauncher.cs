@@ -64,6 +64,7 @@ public class CreditsAutoLauncher : MonoBehaviour
     {
         if (UserPressedButton())
         {
+            enabled = false;
             creditsObject.ToggleCredits ();
             iTween.AudioTo(audioObjectToFade, 0.0f, 1.0f, fadeOutTime);
             StartCoroutine(DoAlphaFade(1f, 0f, 1.0f / fadeOutTime, null, GotoLevel, objectsToFade));

@@ -420,6 +420,8 @@ public class MenuTests : GameTest
 			Assert.InRange(Alpha(mFade.transform), 0f, 0.3f);
 			Assert.InRange(mMusic.volume, 0f, 0.3f);
 			Until(() => !mMaster, 0.5f);
+			Player.Run(1f);
+			Assert.Equal(0, Lines());
 		}
 	}
 
