@@ -25,7 +25,6 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static bool sInFrame;
 		public static float deltaTime, time, smoothDeltaTime;
 		public static float timeScale = 1f;
 		public static int frameCount;

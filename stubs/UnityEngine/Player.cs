@@ -25,7 +25,6 @@ namespace UnityEngine
 		internal static bool sBuildingAsset;
 		internal static int sLoading;
 		internal static List<MonoBehaviour> sPendingWake = new List<MonoBehaviour>();
-		internal static string sPendingLevel;
 		internal static List<AsyncOperation> sPendingAsync = new List<AsyncOperation>();
 		internal static NetworkReachability? sReachability;
 
@@ -47,7 +46,6 @@ namespace UnityEngine
 			sResources.Clear();
 			sPendingWake.Clear();
 			sPendingAsync.Clear();
-			sPendingLevel = null;
 			sLoading = 0;
 			sReachability = null;
 			Log.Clear();
@@ -150,12 +148,6 @@ namespace UnityEngine
 				op.isDone = true;
 				op.progress = 1f;
 			}
-			if (sPendingLevel != null)
-			{
-				string level = sPendingLevel;
-				sPendingLevel = null;
-				LoadNow(level, false);
-			}
 		}
 
 		internal interface IFrameComponent { void Frame(); }
@@ -181,8 +173,7 @@ namespace UnityEngine
 				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been registered");
 				return;
 			}
-			if (Time.sInFrame && !additive) sPendingLevel = name;
-			else LoadNow(name, additive);
+			LoadNow(name, additive);
 		}
 
 		internal static void LoadNow(string name, bool additive)
