@@ -951,10 +951,9 @@ public class CoverFlow : MonoBehaviour
 		{
 			return false;
 		}
-		GameObject gameObject = ((nCenterPageIndex >= 0 && nCenterPageIndex < mPageGOs.Count) ? mPageGOs[nCenterPageIndex] : null);
+		GameObject gameObject = GetPageRoot((nCenterPageIndex >= 0 && nCenterPageIndex < mPageGOs.Count) ? mPageGOs[nCenterPageIndex] : null);
 		if ((bool)gameObject)
 		{
-			gameObject = GetPageRoot(gameObject);
 			AnimTrigger component = gameObject.GetComponent<AnimTrigger>();
 			if ((bool)component && component.GuiPlay())
 			{
@@ -996,6 +995,7 @@ public class CoverFlow : MonoBehaviour
 
 	public void ChangeChapter()
 	{
+		StopAllCoroutines();
 		currentChapter = PlayerPrefs.GetInt("GoingToSection");
 		SetChapterOptions();
 		AppControllerFlurryBinding.Flurry_trackEvent("Coverflow-ChangeCh-" + currentChapter);

@@ -217,6 +217,19 @@ public class CoverFlowTests : GameTest
 		Assert.True(Player.RunUntil(() => Shows("Page02"), 3f));
 		Assert.Equal(new float[] { -16f, 0f, 16f }, new float[] { Low("Page01"), Low("Page02"), Low("Page03") }.Select(Mathf.Round).ToArray());
 		Assert.Equal("Art of Page02", flow.ArtworkText.text);
+
+		// Page03 arrives while Page02 has been moved back to the centre (as a drag does); centred again, a tap
+		// on it only toggles the popup.
+		Tap(cam, new Vector3(Cover("Page03"), -4f, 0f));
+		Assert.True(Player.RunUntil(() => flow.LoadingPic.active, 3f));
+		flow.MoveAndWrapPages(16f);
+		Player.Run(0.5f);
+		flow.MoveAndWrapPages(-16f);
+		Player.Run(0.5f);
+		bool shown = TabShown();
+		Tap(cam, new Vector3(0f, 1f, 0f));
+		Player.Run(1f);
+		Assert.NotEqual(shown, TabShown());
 	}
 
 	[Fact]
@@ -282,6 +295,20 @@ public class CoverFlowTests : GameTest
 		Tap(cam, new Vector3(-3f, 1f, 0f));
 		Assert.True(Player.RunUntil(() => Application.loadedLevelName == "MainMenu", 2f));
 		Assert.True(Logged("Level loaded: LoadingIcon"));
+	}
+
+	// A chapter change while the thumbnails are still coming in (Page03's are next) lays out the new chapter alone.
+	[Fact]
+	public void ChapterChangeWhileThumbnailsLoad()
+	{
+		Level(1);
+		Assert.True(Player.RunUntil(() => Logged("thumbs/Page02.png"), 3f));
+		quick.SetMenuVisible(true);
+		Tap(cam, new Vector3(3f, 1f, 0f));
+		Assert.True(Player.RunUntil(() => Shows("Page04"), 3f));
+		Player.Run(1f);
+		Assert.Equal(new float[] { 0f, 16f }, new float[] { Low("Page04"), Low("Page05") });
+		Assert.Equal(2, pages.transform.Cast<Transform>().Count(t => t.GetComponent<CoverItem>()));
 	}
 
 	[Fact]
