@@ -68,6 +68,7 @@ public class CreditsArtistsAutoLauncher : MonoBehaviour {
 	void Update() {
 		if (UserPressedButton()) {
 			enabled = false;
+			StopAllCoroutines();
 			creditsObject.ToggleCredits();
 			iTween.AudioTo(audioObjectToFade, 0, 1.0f, fadeOutTime);			
 			StartCoroutine(DoAlphaFade(1.0f, 0.0f, 1 / fadeOutTime, null, GotoLevel, objectsToFade));

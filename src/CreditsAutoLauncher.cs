@@ -65,6 +65,7 @@ public class CreditsAutoLauncher : MonoBehaviour
         if (UserPressedButton())
         {
             enabled = false;
+            StopAllCoroutines();
             creditsObject.ToggleCredits ();
             iTween.AudioTo(audioObjectToFade, 0.0f, 1.0f, fadeOutTime);
             StartCoroutine(DoAlphaFade(1f, 0f, 1.0f / fadeOutTime, null, GotoLevel, objectsToFade));
