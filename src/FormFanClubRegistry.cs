@@ -77,6 +77,7 @@ public class FormFanClubRegistry : MonoBehaviour
         {
             Debug.Log("location services timed out!");
             theResult = false;
+            iPhoneSettings.StopLocationServiceUpdates();
         }
 
         // Connection or authorization has failed
@@ -97,8 +98,9 @@ public class FormFanClubRegistry : MonoBehaviour
 		
         HttpRequest request  = HttpRequest.Create(theServerURL);
         
-		request.data.Add("lat", iPhoneInput.lastLocation.latitude);
-		request.data.Add("long", iPhoneInput.lastLocation.longitude);
+		// When the location service fails or times out, ask for the clubs around the default spot
+		request.data.Add("lat", theResult ? iPhoneInput.lastLocation.latitude : 42.473370f);
+		request.data.Add("long", theResult ? iPhoneInput.lastLocation.longitude : -83.221870f);
 		request.data.Add("radius", 100.0f);
         		        
         request.Send(LoadedFromServer, LoadError);

@@ -104,7 +104,8 @@ public class ServiceTests : GameTest
 		GoHome(mClubs.gameObject, "GuiBtnGoHome", "Extras");
 	}
 
-	// Without a location the miles are from the default spot; the list scrolls between 0 and its length less a screen.
+	// Without a location the miles are from the default spot, and a failed service asks for that spot; the list
+	// scrolls between 0 and its length less a screen.
 	[Fact]
 	public void FanClubListScrollsWithinItsBounds()
 	{
@@ -130,6 +131,11 @@ public class ServiceTests : GameTest
 		Player.Release();
 		Player.Run(1f);
 		Assert.Equal(Vector3.zero, list.transform.localPosition);
+
+		// A failed location service asks for the clubs around that spot.
+		FanClubLevel("[]");
+		iPhoneSettings.locationServiceStatus = LocationServiceStatus.Failed;
+		Assert.True(Player.RunUntil(() => Logged("lat=42.47337&long=-83.22187&radius=100"), 3f));
 	}
 
 	// Bad JSON warns and leaves the list empty; no network shows the prompt.
