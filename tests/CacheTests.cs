@@ -225,10 +225,12 @@ public class CacheTests : GameTest
 		ServePages();
 		Load("Downloading", DownloadLevel);
 		Player.Tick();
+		float sleep = Screen.sleepTimeout;
 		FormCacheDownloading.Show(delegate(string s) { mAnswer = s; });
 		Tap(mCam, CancelDownloadPos);
 		Assert.Equal("Cancelled", mAnswer);
 		Assert.False(FormCacheDownloading.GetVisible());
+		Assert.Equal(sleep, Screen.sleepTimeout);
 		Player.Run(2f);
 		Assert.Equal("Cancelled", mAnswer);
 		Assert.Equal(0, PlayerPrefs.GetInt("isalldatacached"));
