@@ -2,8 +2,8 @@
  * Combines the meshes of the assigned MeshFilters, or of this object and its children when none
  * are assigned, into one mesh on this object. Start counts each distinct shared mesh once to size
  * the arrays. It then copies triangles, vertices, normals and UVs mesh by mesh and hides the
- * original renderers. Finally it adds a MeshRenderer and a MeshFilter that hold the result with
- * one material.
+ * original renderers. Finally a MeshRenderer and a MeshFilter, this object's own or added ones,
+ * hold the result with one material.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -108,8 +108,13 @@ public class MeshMerger : MonoBehaviour {
 	    mesh.uv2 = uvs2;
 	    mesh.triangles = tris;
 	    mesh.bindposes = bindPoses;
-	    MeshRenderer newRenderer = gameObject.AddComponent(typeof(MeshRenderer)) as MeshRenderer;
-	    MeshFilter newFilter = gameObject.AddComponent<MeshFilter>();
+	    MeshRenderer newRenderer = GetComponent<MeshRenderer>();
+	    if (!newRenderer)
+		    newRenderer = gameObject.AddComponent(typeof(MeshRenderer)) as MeshRenderer;
+	    newRenderer.enabled = true;
+	    MeshFilter newFilter = GetComponent<MeshFilter>();
+	    if (!newFilter)
+		    newFilter = gameObject.AddComponent<MeshFilter>();
 	    newFilter.mesh = mesh;
 	    renderer.material = material;
     }

@@ -536,7 +536,8 @@ public class ServiceTests : GameTest
 		Assert.Equal("hello", PlayerPrefs.GetString("greeting"));
 	}
 
-	// A mesh shared by two listed filters is merged once; the material given is used; unlisted parts stay.
+	// A mesh shared by two listed filters is merged once; the material given is used; unlisted parts stay; an
+	// object's own mesh is merged into its own filter.
 	[Fact]
 	public void MeshMergerMergesListedMeshesOnce()
 	{
@@ -558,5 +559,16 @@ public class ServiceTests : GameTest
 		Assert.Same(bark, merger.renderer.sharedMaterial);
 		Assert.False(merger.transform.Find("B").renderer.enabled);
 		Assert.True(merger.transform.Find("Unlisted").renderer.enabled);
+
+		// An object with a mesh of its own merges it with its children's into its own filter and shows it.
+		Load("JungleProps", delegate
+		{
+			merger = Leaf("Rock", null, 0f).gameObject.AddComponent<MeshMerger>();
+			merger.meshFilters = new MeshFilter[0];
+			Leaf("Moss", merger.transform, 1f);
+		});
+		Player.Tick();
+		Assert.Equal(8, merger.GetComponent<MeshFilter>().mesh.vertices.Length);
+		Assert.True(merger.renderer.enabled);
 	}
 }

@@ -129,6 +129,13 @@ namespace UnityEngine
 
 		public Component AddComponent(Type t)
 		{
+			// As in Unity, an object holds one renderer and one mesh filter: a second one is refused.
+			Type single = typeof(Renderer).IsAssignableFrom(t) ? typeof(Renderer) : t == typeof(MeshFilter) ? t : null;
+			if (single != null && GetComponent(single) != null)
+			{
+				Debug.LogError("Can't add component '" + t.Name + "' to " + name + " because such a component is already added to the game object!");
+				return null;
+			}
 			Component c = (Component)Activator.CreateInstance(t, true);
 			c.mGameObject = this;
 			mComponents.Add(c);
