@@ -128,6 +128,7 @@ public class TypeTextAnimation : TextAnimation
 public class SlideTextAnimation : TextAnimation
 {
 	public TextDirection direction = TextDirection.left;
+	Vector3 ret = Vector3.zero;
 	
 	public SlideTextAnimation (string newText, TextStyle newStyle, TextDirection dir)
 	{
@@ -164,7 +165,6 @@ public class SlideTextAnimation : TextAnimation
 			textObject.transform.position = new Vector3 (start.x, textObject.transform.position.y, textObject.transform.position.z);
 		}
 
-		Vector3 ret = Vector3.zero;
 		textObject.transform.position = Vector3.SmoothDamp (textObject.transform.position, textObject.transform.parent.position, ref ret, 0.07f);
 
 		t += Time.deltaTime;
