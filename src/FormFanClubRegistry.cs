@@ -6,6 +6,8 @@ using UnityEngine;
 public class FormFanClubRegistry : MonoBehaviour
 {
 	private const int TIMEOUT_IN_SECONDS = 10;
+	private const float DEFAULT_LATITUDE = 42.473370f;
+	private const float DEFAULT_LONGITUDE = -83.221870f;
 	
 	[System.Serializable]
 	public class FanClubNode
@@ -99,8 +101,8 @@ public class FormFanClubRegistry : MonoBehaviour
         HttpRequest request  = HttpRequest.Create(theServerURL);
         
 		// When the location service fails or times out, ask for the clubs around the default spot
-		request.data.Add("lat", theResult ? iPhoneInput.lastLocation.latitude : 42.473370f);
-		request.data.Add("long", theResult ? iPhoneInput.lastLocation.longitude : -83.221870f);
+		request.data.Add("lat", theResult ? iPhoneInput.lastLocation.latitude : DEFAULT_LATITUDE);
+		request.data.Add("long", theResult ? iPhoneInput.lastLocation.longitude : DEFAULT_LONGITUDE);
 		request.data.Add("radius", 100.0f);
         		        
         request.Send(LoadedFromServer, LoadError);
@@ -113,8 +115,8 @@ public class FormFanClubRegistry : MonoBehaviour
         {
 			foreach(Hashtable entity in theData)
 			{
-				float fLat1 = (iPhoneInput.lastLocation.latitude != 0) ? iPhoneInput.lastLocation.latitude : 42.473370f;
-				float fLong1 = (iPhoneInput.lastLocation.longitude != 0) ? iPhoneInput.lastLocation.longitude : -83.221870f;
+				float fLat1 = (iPhoneInput.lastLocation.latitude != 0) ? iPhoneInput.lastLocation.latitude : DEFAULT_LATITUDE;
+				float fLong1 = (iPhoneInput.lastLocation.longitude != 0) ? iPhoneInput.lastLocation.longitude : DEFAULT_LONGITUDE;
 				float fLat2 = float.Parse(entity["Latitude"].ToString());
 				float fLong2 = float.Parse(entity["Longitude"].ToString());
 				
