@@ -19,7 +19,7 @@ public class CoverFlow : MonoBehaviour
 
 	private const float SYNC_DIFF_CLAMP = 5f;
 
-	private const float MOMEMTUM_SNAP_SCALAR = 2f;
+	private const float MOMENTUM_SNAP_SCALAR = 2f;
 
 	private const float PAGE_DIST = 16f;
 
@@ -107,7 +107,7 @@ public class CoverFlow : MonoBehaviour
 
 	private int delayedLoaderPageNum = -1;
 
-	private float delayedLoaderTimeElapsed = 3f;
+	private float delayedLoaderTimeElapsed = DELAYED_LOADER_TIME;
 
 	private int nCenterPageIndex = -1;
 
@@ -125,7 +125,7 @@ public class CoverFlow : MonoBehaviour
 		currentChapter = PlayerPrefs.GetInt("GoingToSection");
 		SetChapterOptions();
 		AppControllerFlurryBinding.Flurry_trackEvent("Coverflow-OpenCh-" + currentChapter);
-		delayedLoaderTimeElapsed = 3f;
+		delayedLoaderTimeElapsed = DELAYED_LOADER_TIME;
 		bSnapMomentum = false;
 		touch.RayCamera.backgroundColor = Color.black;
 		new PageLoader(PagesLoaded, PagesLoadedError);
@@ -134,7 +134,7 @@ public class CoverFlow : MonoBehaviour
 		InvokeRepeating("CheckInternet", 3f, 3f);
 		iTween.CameraFadeAdd();
 		iTween.CameraFadeFrom(1f, 0f);
-		iTween.CameraFadeTo(iTween.Hash("amount", 0f, "time", 1f, "oncomplete", "DestroyFade", "oncompletetarget", base.gameObject));
+		iTween.CameraFadeTo(iTween.Hash("amount", 0f, "time", 1f, "oncomplete", "DestroyFade", "oncompletetarget", gameObject));
 	}
 
 	private void DestroyFade()
@@ -148,12 +148,12 @@ public class CoverFlow : MonoBehaviour
 		{
 			LoadingProgressText.text = mAssetWWW.WWW.progress.ToString("P1");
 		}
-		if ((bool)touch.GetTouchTransform())
+		if (touch.GetTouchTransform())
 		{
-			float num = touch.GetTouchTransform().position.x - fCoverScrollPosXLast;
-			if (num != 0f)
+			float fDelta = touch.GetTouchTransform().position.x - fCoverScrollPosXLast;
+			if (fDelta != 0f)
 			{
-				MoveAndWrapCovers(num);
+				MoveAndWrapCovers(fDelta);
 			}
 			fCoverScrollPosXLast = touch.GetTouchTransform().position.x;
 		}
@@ -177,23 +177,23 @@ public class CoverFlow : MonoBehaviour
 	public void RebuildScalePivot()
 	{
 		Vector3 position = PageScalePivot.position;
-		Vector3 position2 = Camera.main.transform.position;
-		position.x = position2.x;
-		position.y = position2.y;
-		Transform transform = new GameObject("ScalePivot").transform;
-		transform.position = position;
-		transform.parent = PageScalePivot.parent;
-		List<Transform> list = new List<Transform>();
+		Vector3 theCameraPos = Camera.main.transform.position;
+		position.x = theCameraPos.x;
+		position.y = theCameraPos.y;
+		Transform theScalePivot = new GameObject("ScalePivot").transform;
+		theScalePivot.position = position;
+		theScalePivot.parent = PageScalePivot.parent;
+		List<Transform> theChildren = new List<Transform>();
 		for (int i = 0; i < PageScalePivot.GetChildCount(); i++)
 		{
-			list.Add(PageScalePivot.GetChild(i));
+			theChildren.Add(PageScalePivot.GetChild(i));
 		}
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < theChildren.Count; j++)
 		{
-			list[j].parent = transform;
+			theChildren[j].parent = theScalePivot;
 		}
-		UnityEngine.Object.Destroy(PageScalePivot.gameObject);
-		PageScalePivot = transform;
+		Destroy(PageScalePivot.gameObject);
+		PageScalePivot = theScalePivot;
 	}
 
 	private void MoveAndWrapCovers(float inDiffX)
@@ -206,7 +206,7 @@ public class CoverFlow : MonoBehaviour
 			{
 				position.x -= fCoverWrapBounds * 2f;
 			}
-			else if (position.x < 0f - fCoverWrapBounds)
+			else if (position.x < -fCoverWrapBounds)
 			{
 				position.x += fCoverWrapBounds * 2f;
 			}
@@ -224,7 +224,7 @@ public class CoverFlow : MonoBehaviour
 			{
 				position.x -= fPageWrapBounds * 2f;
 			}
-			else if (position.x < 0f - fPageWrapBounds)
+			else if (position.x < -fPageWrapBounds)
 			{
 				position.x += fPageWrapBounds * 2f;
 			}
@@ -236,17 +236,17 @@ public class CoverFlow : MonoBehaviour
 			{
 				continue;
 			}
-			Vector3 position2 = mPageGOs[j].transform.position;
-			position2.x += inDiffX;
-			if (position2.x > fPageWrapBounds)
+			Vector3 position = mPageGOs[j].transform.position;
+			position.x += inDiffX;
+			if (position.x > fPageWrapBounds)
 			{
-				position2.x -= fPageWrapBounds * 2f;
+				position.x -= fPageWrapBounds * 2f;
 			}
-			else if (position2.x < 0f - fPageWrapBounds)
+			else if (position.x < -fPageWrapBounds)
 			{
-				position2.x += fPageWrapBounds * 2f;
+				position.x += fPageWrapBounds * 2f;
 			}
-			mPageGOs[j].transform.position = position2;
+			mPageGOs[j].transform.position = position;
 		}
 	}
 
@@ -256,16 +256,16 @@ public class CoverFlow : MonoBehaviour
 		{
 			return;
 		}
-		float num = 0.5f;
+		float fMinScale = 0.5f;
 		if (PageScalePivot.GetChild(0).GetComponent<AnimTrigger>() != null)
 		{
-			num = 1f;
+			fMinScale = 1f;
 		}
 		PageScalePivot.position += inDiffPos;
 		PageScalePivot.localScale += inDiffScale;
-		if (PageScalePivot.localScale.x < num)
+		if (PageScalePivot.localScale.x < fMinScale)
 		{
-			PageScalePivot.localScale = new Vector3(num, num, 1f);
+			PageScalePivot.localScale = new Vector3(fMinScale, fMinScale, 1f);
 		}
 		else if (PageScalePivot.localScale.x > 2f)
 		{
@@ -275,7 +275,7 @@ public class CoverFlow : MonoBehaviour
 
 	public int CheckForSnapBounds()
 	{
-		if ((bool)PageScalePivot && Mathf.Abs(PageScalePivot.position.x) > 8f * Mathf.Max(PageScalePivot.localScale.x, 1f))
+		if (PageScalePivot && Mathf.Abs(PageScalePivot.position.x) > 8f * Mathf.Max(PageScalePivot.localScale.x, 1f))
 		{
 			if (!(PageScalePivot.position.x < 0f))
 			{
@@ -283,7 +283,7 @@ public class CoverFlow : MonoBehaviour
 			}
 			return 1;
 		}
-		if ((bool)PageScalePivot && Mathf.Abs(PageScalePivot.position.y) > 8f * Mathf.Max(PageScalePivot.localScale.y, 1f))
+		if (PageScalePivot && Mathf.Abs(PageScalePivot.position.y) > 8f * Mathf.Max(PageScalePivot.localScale.y, 1f))
 		{
 			if (!(PageScalePivot.position.y > 0f))
 			{
@@ -302,13 +302,13 @@ public class CoverFlow : MonoBehaviour
 		}
 		if (inDir == -1)
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", PageScalePivot.localPosition, "to", Vector3.zero, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdateSnapPageBackPos"));
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", PageScalePivot.localScale, "to", Vector3.one, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdateSnapPageBackScale", "oncomplete", "CompleteSnapPageBack", "oncompletetarget", base.gameObject));
+			iTween.ValueTo(gameObject, iTween.Hash("from", PageScalePivot.localPosition, "to", Vector3.zero, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdateSnapPageBackPos"));
+			iTween.ValueTo(gameObject, iTween.Hash("from", PageScalePivot.localScale, "to", Vector3.one, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdateSnapPageBackScale", "oncomplete", "CompleteSnapPageBack", "oncompletetarget", gameObject));
 			Gui.bInputFrozen = true;
 		}
 		else
 		{
-			iTween.ValueTo(base.gameObject, iTween.Hash("from", PageScalePivot.localScale, "to", new Vector3(1.25f, 1.25f, 1.25f), "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdateSnapPageBackScale", "oncomplete", "CompleteSnapPageBack", "oncompletetarget", base.gameObject));
+			iTween.ValueTo(gameObject, iTween.Hash("from", PageScalePivot.localScale, "to", new Vector3(1.25f, 1.25f, 1.25f), "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdateSnapPageBackScale", "oncomplete", "CompleteSnapPageBack", "oncompletetarget", gameObject));
 			Gui.bInputFrozen = true;
 		}
 	}
@@ -340,28 +340,27 @@ public class CoverFlow : MonoBehaviour
 	{
 		if (!Gui.bInputFrozen)
 		{
-			int num = -1;
-			float num2 = float.PositiveInfinity;
+			int nNearestIndex = -1;
+			float fNearestDist = float.PositiveInfinity;
 			for (int i = 0; i < mLowResGOs.Count; i++)
 			{
-				float num3 = Mathf.Abs(mLowResGOs[i].transform.position.x);
-				if (num3 < num2)
+				float fDist = Mathf.Abs(mLowResGOs[i].transform.position.x);
+				if (fDist < fNearestDist)
 				{
-					num = i;
-					num2 = num3;
+					nNearestIndex = i;
+					fNearestDist = fDist;
 				}
 			}
-			int num4 = num;
-			if (num4 != nCenterPageIndex)
+			if (nNearestIndex != nCenterPageIndex)
 			{
-				nCenterPageIndex = num4;
+				nCenterPageIndex = nNearestIndex;
 			}
 		}
-		if ((bool)PageFlow.Touch.GetTouchTransform())
+		if (PageFlow.Touch.GetTouchTransform())
 		{
 			bSyncCoverFlow = true;
 		}
-		if ((bool)touch.GetTouchTransform())
+		if (touch.GetTouchTransform())
 		{
 			bSyncCoverFlow = false;
 			fSyncCoverScalar = 0f;
@@ -369,10 +368,9 @@ public class CoverFlow : MonoBehaviour
 		if (bSyncCoverFlow && nCenterPageIndex >= 0 && nCenterPageIndex < mCoverGOs.Count)
 		{
 			fSyncCoverScalar = Mathf.Min(fSyncCoverScalar + Time.deltaTime, 1f);
-			float num5 = (0f - mCoverGOs[nCenterPageIndex].transform.position.x + mLowResGOs[nCenterPageIndex].transform.position.x * 0.125f) * Time.deltaTime * fSyncCoverScalar * 5f;
-			MoveAndWrapCovers(num5);
+			MoveAndWrapCovers((-mCoverGOs[nCenterPageIndex].transform.position.x + mLowResGOs[nCenterPageIndex].transform.position.x * 0.125f) * Time.deltaTime * fSyncCoverScalar * SYNC_SNAP_SPEED);
 		}
-		if ((bool)TickerText)
+		if (TickerText)
 		{
 			Vector3 localPosition = TickerText.transform.localPosition;
 			if (localPosition.x > -6.5f)
@@ -405,52 +403,48 @@ public class CoverFlow : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 vector = touch.GetTouchTransform().position;
-		float x = vector.x;
-		float x2 = touch.ComputeLinVelocity().x;
-		float num = float.PositiveInfinity;
-		int num2 = -1;
+		Vector3 theTouchPos = touch.GetTouchTransform().position;
+		float fVelocityX = touch.ComputeLinVelocity().x;
+		float fNearestDist = float.PositiveInfinity;
 		for (int i = 0; i < mCoverGOs.Count; i++)
 		{
-			float num3 = Mathf.Abs(mCoverGOs[i].transform.position.x + x2 * 2f);
-			if (num3 < num)
+			float fDist = Mathf.Abs(mCoverGOs[i].transform.position.x + fVelocityX * MOMENTUM_SNAP_SCALAR);
+			if (fDist < fNearestDist)
 			{
-				num2 = i;
-				num = num3;
-				delayedLoaderPageNum = num2;
-				delayedLoaderTimeElapsed = 3f;
+				fNearestDist = fDist;
+				delayedLoaderPageNum = i;
+				delayedLoaderTimeElapsed = DELAYED_LOADER_TIME;
 			}
 		}
-		float sqrMagnitude = (vector - touchBeginPoint).sqrMagnitude;
-		if (Gui.bInputFrozen || !(sqrMagnitude < touchDeadzone * touchDeadzone))
+		if (Gui.bInputFrozen || !((theTouchPos - touchBeginPoint).sqrMagnitude < touchDeadzone * touchDeadzone))
 		{
 			return;
 		}
-		int num4 = -1;
+		int nTappedIndex = -1;
 		for (int j = 0; j < mCoverGOs.Count; j++)
 		{
-			if (x >= mCoverGOs[j].renderer.bounds.min.x && x <= mCoverGOs[j].renderer.bounds.max.x)
+			if (theTouchPos.x >= mCoverGOs[j].renderer.bounds.min.x && theTouchPos.x <= mCoverGOs[j].renderer.bounds.max.x)
 			{
-				num4 = j;
+				nTappedIndex = j;
 				break;
 			}
 		}
-		if (num4 >= 0 && num4 != nCenterPageIndex)
+		if (nTappedIndex >= 0 && nTappedIndex != nCenterPageIndex)
 		{
 			GameObject pageRoot = GetPageRoot(mPageGOs[nCenterPageIndex]);
 			ComicNav comicNav = (pageRoot ? pageRoot.GetComponent<ComicNav>() : null);
-			if ((bool)comicNav)
+			if (comicNav)
 			{
 				PlayerPrefs.SetInt("ComicScrollDir", 1);
-				comicNav.ChangePage(num4 - nCenterPageIndex);
+				comicNav.ChangePage(nTappedIndex - nCenterPageIndex);
 			}
 			else
 			{
-				ScrollToPageAndLoad(num4);
+				ScrollToPageAndLoad(nTappedIndex);
 			}
 			Sound.PlayOneShot(eSound.Select);
 			delayedLoaderPageNum = -1;
-			delayedLoaderTimeElapsed = 3f;
+			delayedLoaderTimeElapsed = DELAYED_LOADER_TIME;
 		}
 	}
 
@@ -472,26 +466,26 @@ public class CoverFlow : MonoBehaviour
 		}
 		fPageSnapLast = 0f;
 		nPageSnapPageIndex = inPageIndex;
-		float num = 0f - mLowResGOs[inPageIndex].transform.position.x;
+		float fScrollDist = -mLowResGOs[inPageIndex].transform.position.x;
 		PageFlow.Touch.DestroyTouchTransform();
 		PageFlow.Touch.enabled = false;
 		PageFlow.ResetZoomState();
-		iTween.ValueTo(base.gameObject, iTween.Hash("from", 0f, "to", num, "time", 1f, "easetype", "easeInOutSine", "onupdate", "UpdatePageSnapping", "oncomplete", "LoadPageAfterRest", "oncompletetarget", base.gameObject));
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", fScrollDist, "time", 1f, "easetype", "easeInOutSine", "onupdate", "UpdatePageSnapping", "oncomplete", "LoadPageAfterRest", "oncompletetarget", gameObject));
 		Gui.bInputFrozen = true;
 	}
 
 	public void ScrollToAdjacentPage(int inDir)
 	{
-		int num = nCenterPageIndex + inDir;
-		if (num >= mLowResGOs.Count)
+		int nPageIndex = nCenterPageIndex + inDir;
+		if (nPageIndex >= mLowResGOs.Count)
 		{
-			num -= mLowResGOs.Count;
+			nPageIndex -= mLowResGOs.Count;
 		}
-		else if (num < 0)
+		else if (nPageIndex < 0)
 		{
-			num += mLowResGOs.Count;
+			nPageIndex += mLowResGOs.Count;
 		}
-		ScrollToPageAndLoad(num);
+		ScrollToPageAndLoad(nPageIndex);
 	}
 
 	private void UpdatePageSnapping(float inValue)
@@ -504,7 +498,7 @@ public class CoverFlow : MonoBehaviour
 	{
 		GameObject pageRoot = GetPageRoot(GetCurrentPageGO());
 		ComicNav comicNav = (pageRoot ? pageRoot.GetComponent<ComicNav>() : null);
-		if ((bool)comicNav)
+		if (comicNav)
 		{
 			if (inDir == -1)
 			{
@@ -524,56 +518,55 @@ public class CoverFlow : MonoBehaviour
 
 	public void SnapToNearestPage(bool inLoadPageOnComplete, int inSnapOffset)
 	{
-		int num = nCenterPageIndex + inSnapOffset;
+		int nPageIndex = nCenterPageIndex + inSnapOffset;
 		if (inSnapOffset == 0 && nCenterPageIndex == nLoadingIndex)
 		{
-			num += Mathf.RoundToInt(Mathf.Clamp(0f - PageFlow.Touch.ComputeLinVelocity().x, -1f, 1f));
+			nPageIndex += Mathf.RoundToInt(Mathf.Clamp(-PageFlow.Touch.ComputeLinVelocity().x, -1f, 1f));
 		}
-		if (num >= mLowResGOs.Count)
+		if (nPageIndex >= mLowResGOs.Count)
 		{
-			num -= mLowResGOs.Count;
+			nPageIndex -= mLowResGOs.Count;
 		}
-		else if (num < 0)
+		else if (nPageIndex < 0)
 		{
-			num += mLowResGOs.Count;
+			nPageIndex += mLowResGOs.Count;
 		}
 		fPageSnapLast = 0f;
-		nPageSnapPageIndex = num;
-		float num2 = 0f - mLowResGOs[nPageSnapPageIndex].transform.position.x;
-		if (!(Math.Abs(num2) <= 0.01f))
+		nPageSnapPageIndex = nPageIndex;
+		float fScrollDist = -mLowResGOs[nPageSnapPageIndex].transform.position.x;
+		if (!(Math.Abs(fScrollDist) <= 0.01f))
 		{
 			if (inLoadPageOnComplete)
 			{
-				iTween.ValueTo(base.gameObject, iTween.Hash("from", 0f, "to", num2, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdatePageSnapping", "oncomplete", "LoadPageAfterRest", "oncompletetarget", base.gameObject));
+				iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", fScrollDist, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdatePageSnapping", "oncomplete", "LoadPageAfterRest", "oncompletetarget", gameObject));
 				PageFlow.Touch.enabled = false;
 				Gui.bInputFrozen = true;
 				PageFlow.Touch.DestroyTouchTransform();
 			}
 			else
 			{
-				iTween.ValueTo(base.gameObject, iTween.Hash("from", 0f, "to", num2, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdatePageSnapping"));
+				iTween.ValueTo(gameObject, iTween.Hash("from", 0f, "to", fScrollDist, "time", 0.5f, "easetype", "easeOutSine", "onupdate", "UpdatePageSnapping"));
 			}
 		}
 	}
 
 	private void AddCover(bool inFullVersion, string inThumbURL, string inLowResURL, string inBundleURL, string inName, int inVersion)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/CoverItem"), new Vector3((float)maxCovers++ * 2f + base.transform.position.x, base.transform.position.y, base.transform.position.z), Quaternion.identity);
-		gameObject.transform.parent = base.transform;
-		gameObject.name = inName;
-		CoverItem component = gameObject.GetComponent<CoverItem>();
-		component.thumbURI = inThumbURL;
-		component.bundleURI = (inFullVersion ? inBundleURL : string.Empty);
-		component.nVersion = inVersion;
-		GameObject gameObject2 = null;
-		gameObject2 = (inFullVersion ? ((GameObject)UnityEngine.Object.Instantiate(Resources.Load((currentChapter < 5) ? "Prefabs/LowResItem" : "Prefabs/LowResComic"), PageFlow.transform.position + new Vector3(((float)maxCovers - 1f) * 16f, (currentChapter < 5) ? 0f : 0f, 0f), Quaternion.identity)) : ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefabs/LowResLocked"), PageFlow.transform.position + new Vector3(((float)maxCovers - 1f) * 16f, 0f, 0f), Quaternion.identity)));
-		gameObject2.transform.parent = PageFlow.transform;
-		gameObject2.name = inName;
-		CoverItem component2 = gameObject2.GetComponent<CoverItem>();
-		component2.thumbURI = ((!inFullVersion) ? string.Empty : inLowResURL);
-		component2.nVersion = inVersion;
-		mCoverGOs.Add(gameObject);
-		mLowResGOs.Add(gameObject2);
+		GameObject theCover = (GameObject)Instantiate(Resources.Load("Prefabs/CoverItem"), new Vector3(maxCovers++ * 2f + transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+		theCover.transform.parent = transform;
+		theCover.name = inName;
+		CoverItem theCoverItem = theCover.GetComponent<CoverItem>();
+		theCoverItem.thumbURI = inThumbURL;
+		theCoverItem.bundleURI = (inFullVersion ? inBundleURL : string.Empty);
+		theCoverItem.nVersion = inVersion;
+		GameObject theLowRes = (inFullVersion ? (GameObject)Instantiate(Resources.Load((currentChapter < 5) ? "Prefabs/LowResItem" : "Prefabs/LowResComic"), PageFlow.transform.position + new Vector3((maxCovers - 1f) * PAGE_DIST, 0f, 0f), Quaternion.identity) : (GameObject)Instantiate(Resources.Load("Prefabs/LowResLocked"), PageFlow.transform.position + new Vector3((maxCovers - 1f) * PAGE_DIST, 0f, 0f), Quaternion.identity));
+		theLowRes.transform.parent = PageFlow.transform;
+		theLowRes.name = inName;
+		CoverItem theLowResItem = theLowRes.GetComponent<CoverItem>();
+		theLowResItem.thumbURI = ((!inFullVersion) ? string.Empty : inLowResURL);
+		theLowResItem.nVersion = inVersion;
+		mCoverGOs.Add(theCover);
+		mLowResGOs.Add(theLowRes);
 		mPageGOs.Add(null);
 		mPageBundles.Add(null);
 		mPageStates.Add(0);
@@ -589,9 +582,9 @@ public class CoverFlow : MonoBehaviour
 		{
 			nLoadingIndex = inIndex;
 			Transform theSelectedPic = mCoverGOs[inIndex].transform.FindChild("Selected");
-			if ((bool)theSelectedPic)
+			if (theSelectedPic)
 			{
-				if ((bool)mLastSelectedGO && mLastSelectedGO != theSelectedPic.gameObject)
+				if (mLastSelectedGO && mLastSelectedGO != theSelectedPic.gameObject)
 				{
 					iTween.ScaleTo(mLastSelectedGO.gameObject, new Vector3(1f, 0f, 1f), 0.5f);
 				}
@@ -616,11 +609,11 @@ public class CoverFlow : MonoBehaviour
 						theCachedWWW.WriteToCache(true);
 					}
 					mPageBundles[inIndex] = theCachedWWW.WWW.assetBundle;
-					if ((bool)mPageBundles[inIndex])
+					if (mPageBundles[inIndex])
 					{
 						PageFlow.PreloadPage();
 						Vector3 thePagePos = mLowResGOs[inIndex].transform.position + new Vector3(0f, 0f, 5f);
-						mPageGOs[inIndex] = (GameObject)UnityEngine.Object.Instantiate(mPageBundles[inIndex].mainAsset, thePagePos, Quaternion.identity);
+						mPageGOs[inIndex] = (GameObject)Instantiate(mPageBundles[inIndex].mainAsset, thePagePos, Quaternion.identity);
 						mPageGOs[inIndex].transform.parent = PageFlow.transform;
 						mPageGOs[inIndex].name = "PrefabRoot";
 					}
@@ -629,7 +622,7 @@ public class CoverFlow : MonoBehaviour
 			}
 			if (nLoadingIndex == inIndex)
 			{
-				if ((bool)mPageGOs[inIndex] && nCenterPageIndex == inIndex)
+				if (mPageGOs[inIndex] && nCenterPageIndex == inIndex)
 				{
 					mLowResGOs[inIndex].renderer.material.color = Color.white;
 					iTween.FadeTo(mLowResGOs[inIndex], iTween.Hash("alpha", 0f, "time", 0.5f, "easetype", "easeInOutSine"));
@@ -657,22 +650,22 @@ public class CoverFlow : MonoBehaviour
 			Gui.bInputFrozen = false;
 			yield break;
 		}
-		GameObject thePageRoot2 = GetPageRoot(mPageGOs[inIndex]);
-		AnimTrigger theAnimTrigger = (bool)thePageRoot2 ? thePageRoot2.GetComponent<AnimTrigger>() : null;
+		GameObject thePrefabRoot = GetPageRoot(mPageGOs[inIndex]);
+		AnimTrigger theAnimTrigger = thePrefabRoot ? thePrefabRoot.GetComponent<AnimTrigger>() : null;
 		if (theAnimTrigger != null && !theAnimTrigger.GetIsPlaying())
 		{
 			PlayPic.active = true;
 		}
-		VideoURL theVideoTrigger = (bool)thePageRoot2 ? thePageRoot2.GetComponent<VideoURL>() : null;
+		VideoURL theVideoTrigger = thePrefabRoot ? thePrefabRoot.GetComponent<VideoURL>() : null;
 		if (theVideoTrigger != null)
 		{
 			PlayPic.active = true;
 		}
-		if ((bool)thePageRoot2)
+		if (thePrefabRoot)
 		{
-			SetupPageText(thePageRoot2.GetComponent<PageText>());
-			ComicNav theComicNav = thePageRoot2.GetComponent<ComicNav>();
-			if ((bool)theComicNav)
+			SetupPageText(thePrefabRoot.GetComponent<PageText>());
+			ComicNav theComicNav = thePrefabRoot.GetComponent<ComicNav>();
+			if (theComicNav)
 			{
 				theComicNav.WrapReset();
 			}
@@ -681,12 +674,12 @@ public class CoverFlow : MonoBehaviour
 
 	public void SetupPageText(PageText inPageText)
 	{
-		if ((bool)PageText && PageText == inPageText)
+		if (PageText && PageText == inPageText)
 		{
 			return;
 		}
 		PageText = inPageText;
-		if ((bool)inPageText)
+		if (inPageText)
 		{
 			if (inPageText.HeaderText.Length > 0)
 			{
@@ -694,7 +687,7 @@ public class CoverFlow : MonoBehaviour
 				TickerBg.SetActiveRecursively(true);
 				TickerBg.transform.localScale = new Vector3(1f, 0f, 1f);
 				iTween.ScaleTo(TickerBg.gameObject, Vector3.one, 0.5f);
-				if ((bool)TickerText)
+				if (TickerText)
 				{
 					Vector3 localPosition = TickerText.transform.localPosition;
 					localPosition.x = 8f;
@@ -704,7 +697,7 @@ public class CoverFlow : MonoBehaviour
 			else if (TickerBg.active)
 			{
 				TickerBg.transform.localScale = Vector3.one;
-				iTween.ScaleTo(TickerBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", base.gameObject, "oncompleteparams", TickerBg));
+				iTween.ScaleTo(TickerBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", gameObject, "oncompleteparams", TickerBg));
 			}
 			if (inPageText.QuoteText.Length > 0)
 			{
@@ -721,7 +714,7 @@ public class CoverFlow : MonoBehaviour
 			else if (QuoteBg.active)
 			{
 				QuoteBg.transform.localScale = Vector3.one;
-				iTween.ScaleTo(QuoteBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", base.gameObject, "oncompleteparams", QuoteBg));
+				iTween.ScaleTo(QuoteBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", gameObject, "oncompleteparams", QuoteBg));
 				iTween.FadeTo(QuoteText.gameObject, 0f, 0.5f);
 				iTween.FadeTo(QuoteAuthor.gameObject, 0f, 0.5f);
 			}
@@ -737,7 +730,7 @@ public class CoverFlow : MonoBehaviour
 			else if (ArtworkText.gameObject.active && ArtworkBg.active)
 			{
 				ArtworkBg.transform.localScale = Vector3.one;
-				iTween.ScaleTo(ArtworkBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", base.gameObject, "oncompleteparams", ArtworkBg));
+				iTween.ScaleTo(ArtworkBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", gameObject, "oncompleteparams", ArtworkBg));
 				iTween.FadeTo(ArtworkText.gameObject, 0f, 0.5f);
 			}
 			return;
@@ -745,19 +738,19 @@ public class CoverFlow : MonoBehaviour
 		if (TickerBg.active)
 		{
 			TickerBg.transform.localScale = Vector3.one;
-			iTween.ScaleTo(TickerBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", base.gameObject, "oncompleteparams", TickerBg));
+			iTween.ScaleTo(TickerBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", gameObject, "oncompleteparams", TickerBg));
 		}
 		if (QuoteBg.active)
 		{
 			QuoteBg.transform.localScale = Vector3.one;
-			iTween.ScaleTo(QuoteBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", base.gameObject, "oncompleteparams", QuoteBg));
+			iTween.ScaleTo(QuoteBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", gameObject, "oncompleteparams", QuoteBg));
 			iTween.FadeTo(QuoteText.gameObject, 0f, 0.5f);
 			iTween.FadeTo(QuoteAuthor.gameObject, 0f, 0.5f);
 		}
 		if (ArtworkBg.active)
 		{
 			ArtworkBg.transform.localScale = Vector3.one;
-			iTween.ScaleTo(ArtworkBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", base.gameObject, "oncompleteparams", ArtworkBg));
+			iTween.ScaleTo(ArtworkBg.gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", 0.5f, "oncomplete", "DeactivateGO", "oncompletetarget", gameObject, "oncompleteparams", ArtworkBg));
 			iTween.FadeTo(ArtworkText.gameObject, 0f, 0.5f);
 		}
 	}
@@ -769,34 +762,33 @@ public class CoverFlow : MonoBehaviour
 
 	private void CleanupOtherPages(int inSelIndex)
 	{
-		int num = inSelIndex;
 		for (int i = 0; i < mPageGOs.Count; i++)
 		{
-			if (i == num || mPageGOs[i] == null)
+			if (i == inSelIndex || mPageGOs[i] == null)
 			{
 				continue;
 			}
 			if (mPageStates[i] == 0)
 			{
-				if ((bool)mPageGOs[i])
+				if (mPageGOs[i])
 				{
-					UnityEngine.Object.Destroy(mPageGOs[i]);
+					Destroy(mPageGOs[i]);
 					mPageGOs[i] = null;
 				}
-				if ((bool)mPageBundles[i])
+				if (mPageBundles[i])
 				{
 					mPageBundles[i].Unload(false);
-					UnityEngine.Object.Destroy(mPageBundles[i]);
+					Destroy(mPageBundles[i]);
 					mPageBundles[i] = null;
 				}
 			}
-			if ((bool)mLowResGOs[i])
+			if (mLowResGOs[i])
 			{
 				mLowResGOs[i].renderer.material.color = Color.white;
-				iTween component = mLowResGOs[i].GetComponent<iTween>();
-				if ((bool)component)
+				iTween theTween = mLowResGOs[i].GetComponent<iTween>();
+				if (theTween)
 				{
-					UnityEngine.Object.Destroy(component);
+					Destroy(theTween);
 				}
 			}
 		}
@@ -814,26 +806,26 @@ public class CoverFlow : MonoBehaviour
 	{
 		for (int i = 0; i < mPageGOs.Count; i++)
 		{
-			if ((bool)mPageGOs[i])
+			if (mPageGOs[i])
 			{
-				UnityEngine.Object.Destroy(mPageGOs[i]);
+				Destroy(mPageGOs[i]);
 				mPageGOs[i] = null;
 			}
 		}
 		for (int j = 0; j < mLowResGOs.Count; j++)
 		{
-			if ((bool)mLowResGOs[j])
+			if (mLowResGOs[j])
 			{
-				UnityEngine.Object.Destroy(mLowResGOs[j]);
+				Destroy(mLowResGOs[j]);
 				mLowResGOs[j] = null;
 			}
 		}
 		for (int k = 0; k < mPageBundles.Count; k++)
 		{
-			if ((bool)mPageBundles[k])
+			if (mPageBundles[k])
 			{
 				mPageBundles[k].Unload(true);
-				UnityEngine.Object.Destroy(mPageBundles[k]);
+				Destroy(mPageBundles[k]);
 				mPageBundles[k] = null;
 			}
 		}
@@ -854,7 +846,7 @@ public class CoverFlow : MonoBehaviour
 		}
 		mPages = pages;
 		currentChapter = PlayerPrefs.GetInt("GoingToSection");
-		int num = 0;
+		int nCoverCount = 0;
 		for (int i = 0; i < mPages.Count; i++)
 		{
 			if (currentChapter == 4)
@@ -863,14 +855,14 @@ public class CoverFlow : MonoBehaviour
 				{
 					bool inFullVersion = flag || mPages[i].lite != 0;
 					AddCover(inFullVersion, mPages[i].thumbnailUrl, mPages[i].lowresUrl, mPages[i].pageBundleUrl, mPages[i].name, mPages[i].version);
-					num++;
+					nCoverCount++;
 				}
 			}
 			else if (mPages[i].chapter == currentChapter)
 			{
 				bool inFullVersion2 = flag || mPages[i].lite != 0;
 				AddCover(inFullVersion2, mPages[i].thumbnailUrl, mPages[i].lowresUrl, mPages[i].pageBundleUrl, mPages[i].name, mPages[i].version);
-				num++;
+				nCoverCount++;
 			}
 		}
 		for (int j = 0; j < TitlePics.Length; j++)
@@ -881,15 +873,15 @@ public class CoverFlow : MonoBehaviour
 		{
 			TitlePics[currentChapter - 1].active = true;
 		}
-		if (num > 0)
+		if (nCoverCount > 0)
 		{
 			StartCoroutine(LoadPageAsset(0));
 		}
 		StartCoroutine(LoadThumbsAssetInOrder());
 		PageFlow.transform.position = new Vector3(0f, PageFlow.transform.position.y, PageFlow.transform.position.z);
 		coverPopupObject.DoShow();
-		fCoverWrapBounds = 2f * (float)mCoverGOs.Count * 0.5f;
-		fPageWrapBounds = (float)mPageGOs.Count * 16f * 0.5f;
+		fCoverWrapBounds = 2f * mCoverGOs.Count * 0.5f;
+		fPageWrapBounds = mPageGOs.Count * PAGE_DIST * 0.5f;
 		MoveAndWrapCovers(0f);
 		MoveAndWrapPages(0f);
 	}
@@ -899,7 +891,7 @@ public class CoverFlow : MonoBehaviour
 		for (int i = 0; i < mCoverGOs.Count; i++)
 		{
 			CoverItem theScreenThumb = mLowResGOs[i].GetComponent<CoverItem>();
-			if ((bool)theScreenThumb && !theScreenThumb.thumbURI.Trim().Equals(string.Empty))
+			if (theScreenThumb && !theScreenThumb.thumbURI.Trim().Equals(string.Empty))
 			{
 				yield return StartCoroutine(theScreenThumb.DownloadThumbnailAsync(theScreenThumb.thumbURI.Trim()));
 				if (mPageGOs[i] == null)
@@ -908,7 +900,7 @@ public class CoverFlow : MonoBehaviour
 				}
 			}
 			CoverItem theCoverThumb = mCoverGOs[i].GetComponent<CoverItem>();
-			if ((bool)theCoverThumb && !theCoverThumb.thumbURI.Trim().Equals(string.Empty))
+			if (theCoverThumb && !theCoverThumb.thumbURI.Trim().Equals(string.Empty))
 			{
 				yield return StartCoroutine(theCoverThumb.DownloadThumbnailAsync(theCoverThumb.thumbURI.Trim()));
 				theCoverThumb.selectedObject.SetActiveRecursively(false);
@@ -930,15 +922,15 @@ public class CoverFlow : MonoBehaviour
 
 	private GameObject GetPageRoot(GameObject inGO)
 	{
-		if ((bool)inGO && inGO.transform.childCount > 0)
+		if (inGO && inGO.transform.childCount > 0)
 		{
 			Transform child = inGO.transform.GetChild(0);
 			if (child.childCount > 0)
 			{
-				Transform transform = child.FindChild("PrefabRoot");
-				if ((bool)transform)
+				Transform thePrefabRoot = child.FindChild("PrefabRoot");
+				if (thePrefabRoot)
 				{
-					return transform.gameObject;
+					return thePrefabRoot.gameObject;
 				}
 			}
 		}
@@ -951,22 +943,22 @@ public class CoverFlow : MonoBehaviour
 		{
 			return false;
 		}
-		GameObject gameObject = GetPageRoot((nCenterPageIndex >= 0 && nCenterPageIndex < mPageGOs.Count) ? mPageGOs[nCenterPageIndex] : null);
-		if ((bool)gameObject)
+		GameObject thePrefabRoot = GetPageRoot((nCenterPageIndex >= 0 && nCenterPageIndex < mPageGOs.Count) ? mPageGOs[nCenterPageIndex] : null);
+		if (thePrefabRoot)
 		{
-			AnimTrigger component = gameObject.GetComponent<AnimTrigger>();
-			if ((bool)component && component.GuiPlay())
+			AnimTrigger theAnimTrigger = thePrefabRoot.GetComponent<AnimTrigger>();
+			if (theAnimTrigger && theAnimTrigger.GuiPlay())
 			{
 				PlayPic.active = false;
 				return true;
 			}
-			VideoURL component2 = gameObject.GetComponent<VideoURL>();
-			if ((bool)component2 && component2.GuiPlayVideo())
+			VideoURL theVideoTrigger = thePrefabRoot.GetComponent<VideoURL>();
+			if (theVideoTrigger && theVideoTrigger.GuiPlayVideo())
 			{
 				return true;
 			}
-			ComicNav component3 = gameObject.GetComponent<ComicNav>();
-			if ((bool)component3 && component3.GuiNav(theTouchPosition))
+			ComicNav theComicNav = thePrefabRoot.GetComponent<ComicNav>();
+			if (theComicNav && theComicNav.GuiNav(theTouchPosition))
 			{
 				return true;
 			}
@@ -1006,12 +998,12 @@ public class CoverFlow : MonoBehaviour
 		bInternetWarningShown = false;
 		maxCovers = 0;
 		delayedLoaderPageNum = -1;
-		delayedLoaderTimeElapsed = 3f;
-		while (base.transform.childCount > 0)
+		delayedLoaderTimeElapsed = DELAYED_LOADER_TIME;
+		while (transform.childCount > 0)
 		{
-			GameObject gameObject = base.transform.GetChild(0).gameObject;
-			gameObject.transform.parent = base.transform.root;
-			UnityEngine.Object.Destroy(gameObject);
+			GameObject theChild = transform.GetChild(0).gameObject;
+			theChild.transform.parent = transform.root;
+			Destroy(theChild);
 		}
 		Vector3 localPosition = touch.transform.localPosition;
 		localPosition.x = 0f;
@@ -1046,7 +1038,7 @@ public class CoverFlow : MonoBehaviour
 	{
 		sLevelToLoad = inlevel;
 		iTween.CameraFadeAdd();
-		iTween.CameraFadeTo(iTween.Hash("amount", 1f, "time", 1f, "oncomplete", "GotoLevel", "oncompletetarget", base.gameObject));
+		iTween.CameraFadeTo(iTween.Hash("amount", 1f, "time", 1f, "oncomplete", "GotoLevel", "oncompletetarget", gameObject));
 	}
 
 	private void GotoLevel()
