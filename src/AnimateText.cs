@@ -77,7 +77,7 @@ public class AnimateText : MonoBehaviour
 				// stepping.
 				if (this.animator != null && this.t >= 0) {
 					this.t++;
-					if ((float)this.t > this.frameDelay) {
+					if (this.t > this.frameDelay) {
 						if (this.animator.Step()) {
 							this.t = 0;
 						}

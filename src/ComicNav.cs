@@ -115,7 +115,7 @@ public class ComicNav : MonoBehaviour
 		
 		// Example: on a 960x640 screen (aspect 1.5), a 6x2 panel is wider than the screen, so
 		// width 6 gives 1/(6*0.066667) ≈ 2.5. A 2x4 panel uses 4*1.5 = 6, which also gives 2.5.
-		float _screenAspect = (float)Screen.width / (float)Screen.height;
+		float _screenAspect = (float)Screen.width / Screen.height;
 		float _panelAspect = _panelBounds.x / _panelBounds.y;
 		
 		if ( _panelAspect > _screenAspect ) {

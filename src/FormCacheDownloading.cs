@@ -121,7 +121,7 @@ public class FormCacheDownloading : MonoBehaviour
 		int itemsDownloaded = 0;
 		int totalItems = allPages.Count + availablePages.Count * 2;
 		overallProgressText.text = itemsDownloaded + " / " + totalItems;
-		DoProgressBarSizing(overallProgressBar, progressBarEndScale, ((float)itemsDownloaded) / ((float)totalItems));
+		DoProgressBarSizing(overallProgressBar, progressBarEndScale, (float)itemsDownloaded / totalItems);
 		
 		for (int itPage=0; itPage < availablePages.Count; itPage++)
 		{
@@ -135,7 +135,7 @@ public class FormCacheDownloading : MonoBehaviour
 				yield return null;
 			}
 			overallProgressText.text = ++itemsDownloaded + " / " + totalItems;
-			DoProgressBarSizing(overallProgressBar, progressBarEndScale, ((float)itemsDownloaded) / ((float)totalItems));
+			DoProgressBarSizing(overallProgressBar, progressBarEndScale, (float)itemsDownloaded / totalItems);
 			cWWW.WWW.Dispose();
 		}		
 		for (int itPage=0; itPage < availablePages.Count; itPage++)
@@ -150,7 +150,7 @@ public class FormCacheDownloading : MonoBehaviour
 				yield return null;
 			}
 			overallProgressText.text = ++itemsDownloaded + " / " + totalItems;
-			DoProgressBarSizing(overallProgressBar, progressBarEndScale, ((float)itemsDownloaded) / ((float)totalItems));		
+			DoProgressBarSizing(overallProgressBar, progressBarEndScale, (float)itemsDownloaded / totalItems);		
 			cWWW.WWW.Dispose();
 		}		
 		for (int itPage=0;itPage < allPages.Count; itPage++)
@@ -165,7 +165,7 @@ public class FormCacheDownloading : MonoBehaviour
 				yield return null;
 			}
 			overallProgressText.text = ++itemsDownloaded + " / " + totalItems;
-			DoProgressBarSizing(overallProgressBar, progressBarEndScale, ((float)itemsDownloaded) / ((float)totalItems));
+			DoProgressBarSizing(overallProgressBar, progressBarEndScale, (float)itemsDownloaded / totalItems);
 			cWWW.WWW.Dispose();
 		}
 		

@@ -683,7 +683,7 @@ public class IntroductionSpawner : MonoBehaviour
 				
 				if( SPAWN_INTERVAL == fTimeLeft && fDelayDelayTimer > 0.0f )
 				{
-					fTimeLeft += ((float)fDelayDelayTimer);
+					fTimeLeft += fDelayDelayTimer;
 				}
 			}
 		}

@@ -94,7 +94,7 @@ public class MeshMerger : MonoBehaviour {
 	
 	    //Disable the original meshes.
 	    foreach(MeshFilter filter in meshFilters){
-		    MeshRenderer _render = filter.gameObject.GetComponent<MeshRenderer>() as MeshRenderer;
+		    MeshRenderer _render = filter.gameObject.GetComponent<MeshRenderer>();
 		    if (_render)
 			    _render.enabled = false;
 	    }
