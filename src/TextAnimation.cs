@@ -128,7 +128,7 @@ public class TypeTextAnimation : TextAnimation
 public class SlideTextAnimation : TextAnimation
 {
 	public TextDirection direction = TextDirection.left;
-	Vector3 ret = Vector3.zero;
+	Vector3 velocity = Vector3.zero;
 	
 	public SlideTextAnimation (string newText, TextStyle newStyle, TextDirection dir)
 	{
@@ -165,7 +165,7 @@ public class SlideTextAnimation : TextAnimation
 			textObject.transform.position = new Vector3 (start.x, textObject.transform.position.y, textObject.transform.position.z);
 		}
 
-		textObject.transform.position = Vector3.SmoothDamp (textObject.transform.position, textObject.transform.parent.position, ref ret, 0.07f);
+		textObject.transform.position = Vector3.SmoothDamp (textObject.transform.position, textObject.transform.parent.position, ref velocity, 0.07f);
 
 		t += Time.deltaTime;
 		if (t > 1.0f) {
