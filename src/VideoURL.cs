@@ -13,7 +13,7 @@ public class VideoURL : MonoBehaviour
 		Screen.sleepTimeout = 0;
 		
 		// Play Video
-		iPhoneUtils.PlayMovieURL("http://assets.example/app/prod/" + URL, Color.black, 
+		iPhoneUtils.PlayMovieURL(Config.ASSETS_URL + URL, Color.black, 
 			iPhoneMovieControlMode.Full, iPhoneMovieScalingMode.AspectFit);
 		
 		// Reset sleep mode
