@@ -1,4 +1,4 @@
-// Jobs 1, 2, 3, 5, 14, 23: the content cache prompt, downloading all content, the versioned cache,
+// The content cache prompt, downloading all content, the versioned cache,
 // the level hand-over (LoadingIcon, LoadingScreen), the upgrade screen and the prompts.
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
-// The cover flow level: browsing covers and pages (job 8), zooming and scrolling pages (job 9), the cover
-// popup, how-to and quick menu (job 12), laid out as the CoverFlow scene holds them, on the stubs' page list.
+// The cover flow level: browsing covers and pages, zooming and scrolling pages, the cover popup,
+// how-to and quick menu, laid out as the CoverFlow scene holds them, on the stubs' page list.
 using System.IO;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 4, 6, 7, 13, 15, 16: splash screens, main menu, introduction text, comic selection, extras, credits.
+// Splash screens, main menu, introduction text, comic selection, extras, credits.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 10 and 11: comic panels (ComicNav, ComicMask, ComicPt) on the cover flow's pages, and the page
+// Comic panels (ComicNav, ComicMask, ComicPt) on the cover flow's pages, and the page
 // extras (AnimTrigger, VideoURL, ComicBlackWhite, TogglableItem, PageContent, AnimateText, Wordwrap).
 using System;
 using UnityEngine;

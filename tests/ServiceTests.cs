@@ -1,4 +1,4 @@
-// Jobs 17-22 and 24: fan club finder, jungle room, interface sounds, push token, analytics, offers, scene helpers.
+// Fan club finder, jungle room, interface sounds, push token, analytics, offers, scene helpers.
 using System;
 using System.Globalization;
 using System.IO;
